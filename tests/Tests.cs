@@ -40,7 +40,9 @@ public class Tests
 
 		dir = MakeDir("<menu/>");
 		Parse(out errorCode, "-PLATFORM=PS3", "-export=" + dir + "/*.ui");
-		Assert.Equal(new[] { "f0.ps3", "f0.ui" }, Array.ConvertAll(Directory.GetFiles(dir), Path.GetFileName));
+		string[] files = Array.ConvertAll(Directory.GetFiles(dir), Path.GetFileName);
+		Array.Sort(files);
+		Assert.Equal(new[] { "f0.ps3", "f0.ui" }, files);
 	}
 
 	[Fact]
