@@ -46,13 +46,15 @@ public class Tests
 	}
 
 	[Fact]
-	public void FileThatIsNotXmlGivesErrorCodeOne()
+	public void FailedExportGivesErrorCodeOne()
 	{
 		int errorCode;
 		string dir = MakeDir("not xml", "<hud/>");
 		Parse(out errorCode, "-platform=pc", "-export=" + dir + "/*.ui");
 		Assert.Equal(1, errorCode);
 		Assert.True(File.Exists(Path.Combine(dir, "f1.pc")));
+		Parse(out errorCode, "-platform=pc", "-export=" + dir + "/none/*.ui");
+		Assert.Equal(1, errorCode);
 	}
 
 	[Fact]

@@ -75,6 +75,7 @@ namespace spyface
             catch (Exception e)
             {
                 Console.Error.WriteLine(e.ToString());
+                errorCode = 1;
             }
 
 
