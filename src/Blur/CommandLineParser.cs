@@ -62,7 +62,7 @@ namespace spyface
 
                 }
 
-                if (!string.IsNullOrEmpty(exportFile) && doExport != false)
+                if (!string.IsNullOrEmpty(exportFile) && doExport)
                 {
                     ExportFiles(exportFile, platforms, out errorCode);
                 }
